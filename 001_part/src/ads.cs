@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Enabled at start and cleared for good once MainMenu.isQuit becomes true.
+/// </summary>
+public class ads : MonoBehaviour {
+
+    public static bool showUnityAd;
+	// Use this for initialization
+	void Start () {
+        showUnityAd = true;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if(MainMenu.isQuit && showUnityAd)
+        {
+            showUnityAd = false;
+        }
+	}
+}
