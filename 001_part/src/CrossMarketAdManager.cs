@@ -69,10 +69,12 @@ public class CrossMarketAdManager : MonoBehaviour
 	}
 	
 	public void CallAd () {
-		// When offline, this call leaves the ad hidden.
+		// When offline, this call leaves the ad hidden. Online, the waiting overlay shows while
+		// waitForAd is set, and the ad shows once its image has loaded.
 		if(Application.internetReachability!=NetworkReachability.NotReachable){
-			showAD = true;
-			showWait = false;
+			showWait = waitForAd;
+			if(showWait) StartCoroutine(LoadingFramePlus());
+			UpdateAdData();
 		}
 	}
 	
@@ -105,7 +107,7 @@ public class CrossMarketAdManager : MonoBehaviour
 					if(backGroundObject!=null) backGroundObject.SetActive(false);
 				}
 				if(adImage!=null && GUI.Button(new Rect((Screen.width/100)*5, (Screen.height - ((Screen.width/100)*90)*1.5f)/2 ,(Screen.width/100)*90, (Screen.width/100)*90*1.5f), "",transparentButton)){
-					Application.OpenURL(URL);
+					Application.OpenURL(adLink);
 					if(adClosable){
 						showAD = false;
 						if(backGroundObject!=null) backGroundObject.SetActive(false);
@@ -121,7 +123,7 @@ public class CrossMarketAdManager : MonoBehaviour
 					if(backGroundObject!=null) backGroundObject.SetActive(false);
 				}
 				if(adImage!=null && GUI.Button(new Rect((Screen.width - ((Screen.height/100)*90)*1.5f)/2, (Screen.height/100)*5 ,(Screen.height/100)*90*1.5f,(Screen.height/100)*90), "",transparentButton)){
-					Application.OpenURL(URL);
+					Application.OpenURL(adLink);
 					if(adClosable){
 						showAD = false;
 						if(backGroundObject!=null) backGroundObject.SetActive(false);

@@ -345,10 +345,11 @@ public class GameGUI : MonoBehaviour
 
         }
 
-        // timeScale is forced to 0 on every GUI pass while paused. Resume clears isPause first, so
-        // the next pass does not freeze the game again.
+        // timeScale is forced to 0 at the start of every GUI pass while paused; each button below
+        // clears isPause and sets it back to 1.
         if (isPause)
         {
+            Time.timeScale = 0;
             ActionCam.SetActive(false);
             GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), backGround);
             GUI.DrawTexture(new Rect(Screen.width * 0.574f, Screen.height * 0.175f, Screen.width * 0.256f, Screen.width * 0.114f), labelPause);
@@ -377,10 +378,10 @@ public class GameGUI : MonoBehaviour
                 // The run's score is added to the banked TotalCash before leaving.
                 PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("CurrentScore") + PlayerPrefs.GetInt("TotalCash"));
                 PlayerPrefs.Save();
+                Time.timeScale = 1;
                 Application.LoadLevel(0);
 
             }
-            Time.timeScale = 0;
         }
 
         if (isGameOver)

@@ -290,7 +290,7 @@ public class MainMenu1   : MonoBehaviour{
                 if (selectedGun == 1 && PlayerPrefs.GetInt("Weapon2Status") == 1)
                 {
 
-                    GUI.DrawTexture(new Rect(Screen.width * 0.1f, Screen.height * 20, Screen.height * 0.55f,
+                    GUI.DrawTexture(new Rect(Screen.width * 0.1f, 20, Screen.height * 0.55f,
                 Screen.width * 0.25f), labelGunNames[1]);
 
                     GUI.DrawTexture(new Rect(Screen.width * 0.244f, Screen.height * 0.55f,

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Enabled at start and cleared for good once MainMenu.isQuit becomes true.
+/// Enabled at start and cleared for good once MainMenu1.isQuit becomes true.
 /// </summary>
 public class ads : MonoBehaviour {
 
@@ -13,7 +13,7 @@ public class ads : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if(MainMenu.isQuit && showUnityAd)
+        if(MainMenu1.isQuit && showUnityAd)
         {
             showUnityAd = false;
         }
