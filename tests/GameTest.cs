@@ -14,6 +14,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	StringWriter output;
+	string prefsFile;
 
 	protected GameTest()
 	{
@@ -30,12 +31,14 @@ public abstract class GameTest : IDisposable
 				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			t.TypeInitializer?.Invoke(null, null);
 		}
-		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, prefs);
+		if (prefsFile != null)
+			File.Delete(prefsFile);
+		prefsFile = Path.GetTempFileName();
+		File.WriteAllLines(prefsFile, prefs);
 		output = new StringWriter();
 		Console.SetOut(output);
 		Console.SetError(TextWriter.Null);
-		Host.Start(file);
+		Host.Start(prefsFile);
 	}
 
 	/// <summary>Runs the commands and gives what they printed.</summary>
@@ -66,6 +69,7 @@ public abstract class GameTest : IDisposable
 
 	public virtual void Dispose()
 	{
+		File.Delete(prefsFile);
 		Assert.Empty(Engine.Errors);
 	}
 }

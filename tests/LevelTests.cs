@@ -34,19 +34,14 @@ public class LevelTests : GameTest
 	[Fact]
 	public void FireStrikesTheColliderAheadWithTheGunChosenInTheMenu()
 	{
-		Assert.True(Find("M24").activeSelf);
-		Assert.False(Find("M24 Semi").activeSelf);
-		Fire();
-		Assert.Equal(0, Get<Status>("Marine_Troop_rifle").HP);
-		Assert.NotEmpty(AudioSource.clipsAtPoint);
-	}
-
-	[Fact]
-	public void SecondGunChosenInTheMenuIsTheOneShown()
-	{
-		Run("call Player GameGUI Pause", "click mainMenuB", "click texPlay", "click invisible", "click rightStyle", "click startStyle");
+		Restart();
+		Run("click texPlay", "click invisible", "click rightStyle", "click startStyle");
 		Assert.False(Find("M24").activeSelf);
 		Assert.True(Find("M24 Semi").activeSelf);
+		AudioSource.clipsAtPoint.Clear();
+		Fire();
+		Assert.Equal(0, Get<Status>("Marine_Troop_rifle").HP);
+		Assert.Single(AudioSource.clipsAtPoint);
 	}
 
 	[Fact]

@@ -150,9 +150,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random source = new System.Random();
+		static readonly System.Random source = new System.Random();
 		/// <summary>Maximum excluded, as the engine has it for ints.</summary>
 		public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
-		public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
 	}
 }
