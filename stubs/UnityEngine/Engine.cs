@@ -71,8 +71,8 @@ namespace UnityEngine
 		/// <summary>host: drops the scene and every engine state, as a new start of the player would.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); Errors.Clear();
+			Drop();
+			Errors.Clear();
 			pendingLevel = -1; frame = 0; QuitRequested = false;
 			Time.time = 0; Time.timeScale = 1; Application.loadedLevel = 0;
 			PlayerPrefs.Reset(); Input.Clear(); GUI.Reset();
@@ -83,13 +83,22 @@ namespace UnityEngine
 		{
 			int level = pendingLevel;
 			pendingLevel = -1;
-			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear();
+			Drop();
 			Application.loadedLevel = level;
 			building = true;
 			try { scenes[level](); }
 			finally { building = false; }
 			foreach (GameObject g in objects.ToArray()) Wake(g, false);
+		}
+
+		static void Drop()
+		{
+			foreach (GameObject g in objects)
+			{
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
+			objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear();
 		}
 
 		static List<MonoBehaviour> Behaviours() => objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
