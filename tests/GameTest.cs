@@ -52,8 +52,7 @@ public abstract class GameTest : IDisposable
 
 	protected static GUI.Draw Drawn(string name) => GUI.lastPass.FirstOrDefault(d => d.name == name);
 
-	protected static GameObject Find(string name) =>
-		Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.First(g => g.name == name);
+	protected static GameObject Find(string name) => Host.Find(name);
 
 	protected static T Get<T>(string name) => Find(name).GetComponent<T>();
 
