@@ -179,6 +179,7 @@ public class LevelTests : GameTest
 		GameObject enemy = Find("Marine_Troop_rifle");
 		Fire();
 		Assert.False(enemy.GetComponent<iMove>().isMoving);
+		Fire();
 		Run("wait 1");
 		Assert.NotNull(Drawn("LightBlood"));
 		Assert.True(GameGUI.progress > 0);

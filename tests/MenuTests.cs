@@ -84,7 +84,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LockedGunStaysLockedWithLessThanHundredCash()
 	{
-		Run("click texPlay", "click invisible", "click rightStyle", "prefs Weapon2Status 0", "prefs TotalCash 99", "click unlockStyle");
+		Run("click texPlay", "click invisible", "click rightStyle", "prefs Weapon2Status 0", "prefs TotalCash 99", "wait 0.04");
+		Assert.DoesNotContain("no control drawn", Run("click unlockStyle", "wait 0.04"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Weapon2Status"));
 		Assert.Equal(99, PlayerPrefs.GetInt("TotalCash"));
 	}
