@@ -78,7 +78,7 @@ public static class Host
 
 	/// <summary>The active object of that name, else an inactive one.</summary>
 	public static GameObject Find(string name) =>
-		Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(g => g.name == name);
+		GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(g => g.name == name);
 
 	/// <summary>Calls a method of a component, as a scene's UI button or a physics event would.</summary>
 	static void Call(string[] words)
