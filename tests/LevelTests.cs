@@ -68,6 +68,7 @@ public class LevelTests : GameTest
 		Assert.Equal("00:49", Clock);
 		Run("key Escape", "wait 1");
 		Assert.Equal("00:48", Clock);
+		Assert.True(Find("ActionCam").activeSelf);
 		Assert.Contains("showInterstitial", Run("call Player GameGUI Pause"));
 		Run("wait 2", "click resumeB", "wait 1");
 		Assert.Equal(1f, Time.timeScale);
@@ -81,6 +82,7 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentScore"));
 		Assert.Equal(0, PlayerPrefs.GetInt("TotalCash"));
+		Assert.Equal(1f, Time.timeScale);
 		Run("prefs CurrentScore 15", "key Escape", "click mainMenuB");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(15, PlayerPrefs.GetInt("TotalCash"));
@@ -126,6 +128,13 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void WaveTwoCountdownRunsBelowAScoreOfTen()
+	{
+		Run("prefs CurrentScore 6", "wait 1.5");
+		Assert.Equal("00:59", Clock);
+	}
+
+	[Fact]
 	public void LaterWavesReviveTheirEnemies()
 	{
 		GameObject first = Find("Marine_Troop_rifle");
@@ -147,7 +156,10 @@ public class LevelTests : GameTest
 		Assert.False(enemy.GetComponent<iMove>().isMoving);
 		Assert.Contains("Daying_on_belt", enemy.GetComponent<Animation>().played);
 		Assert.NotNull(Drawn("headshot"));
-		Run("wait 3.9");
+		Run("wait 1");
+		Fire(0, -0.9f);
+		Run("wait 2.8");
+		Assert.Equal(0f, GameGUI.progress);
 		Assert.True(enemy.activeSelf);
 		Run("wait 0.2");
 		Assert.False(enemy.activeSelf);
@@ -189,6 +201,17 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void BodyShotsCountForEachSoldierAlone()
+	{
+		GameObject second = Get<GameGUI>("Player").enemyArrayWave4[1];
+		Fire();
+		Run("wait 1");
+		Fire(9.5f);
+		Assert.False(second.GetComponent<iMove>().isMoving);
+		Assert.Empty(second.GetComponent<Animation>().played);
+	}
+
+	[Fact]
 	public void LegShotsAloneNeverKill()
 	{
 		GameObject enemy = Find("Marine_Troop_rifle");
@@ -222,6 +245,18 @@ public class LevelTests : GameTest
 		Assert.False(partner.GetComponent<iMove>().isMoving);
 		Vector3 toPlayer = Find("Player").transform.position - partner.transform.position;
 		Assert.True(Vector3.Dot(partner.transform.forward, toPlayer.normalized) > 0.999f);
+	}
+
+	[Fact]
+	public void ShotAfterTheWavePartnerDiedStopsTheSoldier()
+	{
+		Run("prefs CurrentScore 10", "wait 0.1");
+		Fire(9.5f, 0.7f);
+		Run("wait 4.2");
+		Assert.Null(GameObject.FindWithTag("Enemy22"));
+		Fire(-9.5f, -3.7f);
+		Assert.False(GameObject.FindWithTag("Enemy21").GetComponent<iMove>().isMoving);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

@@ -144,6 +144,7 @@ public class GameGUI : MonoBehaviour
             {
                 isPause = false;
                 PauseEnd = Time.time - PauseStrt + PauseEnd;
+                ActionCam.SetActive(true);
                 Time.timeScale = 1; ;
             }
 
@@ -156,7 +157,7 @@ public class GameGUI : MonoBehaviour
         // time that wave began.
         if (PlayerPrefs.GetInt("CurrentScore") < 10 && PlayerPrefs.GetInt("WavePoints") == 1)
             guiTime = Time.time - startTime;
-        else if (PlayerPrefs.GetInt("CurrentScore") > 9 && PlayerPrefs.GetInt("WavePoints") > 1)
+        else if (PlayerPrefs.GetInt("CurrentScore") > 5 && PlayerPrefs.GetInt("WavePoints") > 1)
             guiTime = Time.time - temp;
         // PauseEnd adds back the paused time. For example, 50 s countdown, 20 s elapsed and 5 s
         // paused leaves 35 s.

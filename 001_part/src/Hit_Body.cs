@@ -3,7 +3,9 @@ using System.Collections;
 
 public class Hit_Body : AS_BulletHiter
 {
-    public static int gotHits=0;
+    // The hit count is the soldier's own: each of its hit handlers keeps it on the RootObject's handler.
+    int hits;
+    public int gotHits { get { return RootObject.GetComponent<Hit_Body>().hits; } set { RootObject.GetComponent<Hit_Body>().hits = value; } }
     public GameObject player;
 
     bool isrunning;
@@ -25,6 +27,9 @@ public class Hit_Body : AS_BulletHiter
 
     public override void OnHit(RaycastHit hit, AS_Bullet bullet)
     {
+        // A dying soldier's root collider is off until a wave revives it, and it takes no more hits.
+        if (!RootObject.GetComponent<Collider>().enabled)
+            return;
         if (RootObject.GetComponent<Status>())
         {
             RootObject.GetComponent<Status>().ApplyDamage(100, bullet.transform.forward * Random.Range(50, 150), Random.Range(0, 2));
@@ -44,6 +49,7 @@ public class Hit_Body : AS_BulletHiter
 				this.transform.parent.gameObject.GetComponent<Animation>().Play ("Daying_on_belt");
 			
 			responsefire = false;
+			RootObject.GetComponent<Collider>().enabled = false;
 			print (" head hit final");
 			gotHits =0;
             isHead = true;
@@ -61,6 +67,7 @@ public class Hit_Body : AS_BulletHiter
 					this.transform.parent.gameObject.GetComponent<Animation>().Play ("Daying_on_belt");
 
 				responsefire = false;
+				RootObject.GetComponent<Collider>().enabled = false;
 				print ("body hit 2");
 				gotHits =0;
                 StartCoroutine(WaitnIncrement());
@@ -83,104 +90,104 @@ public class Hit_Body : AS_BulletHiter
             }
          }
 
-		if (PlayerPrefs.GetInt ("WavePoints") == 2 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 2 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22") && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy22").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 2 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 2 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21") && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy21").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<iMove> ().Stop ();
 						
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 3 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 3 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32") && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy32").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 3 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 3 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31") && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy31").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<iMove> ().Stop ();
 				
 		}
 		if (PlayerPrefs.GetInt ("WavePoints") == 4 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy") {
-			if(GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy21") && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy21").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<iMove> ().Stop ();
 			}
-			if(GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy22") && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled){
 			GameObject.FindWithTag ("Enemy22").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<iMove> ().Stop ();
 			}
 				
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 4 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 4 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22") && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy22").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 4 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 4 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21") && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy21").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
 		if (PlayerPrefs.GetInt ("WavePoints") == 5 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy") {
-			if(GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy31") && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy31").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<iMove> ().Stop ();
 			}
-			if(GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy32") && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy32").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<iMove> ().Stop ();
 			}
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 5 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 5 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32") && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy32").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 5 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 5 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31") && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy31").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
 		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag == "Enemy") {
-			if(GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy21") && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy21").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<iMove> ().Stop ();
 			}
-			if(GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy22") && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy22").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<iMove> ().Stop ();
 			}
-			if(GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy31") && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy31").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<iMove> ().Stop ();
 			}
-			if(GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled){
+			if(GameObject.FindWithTag ("Enemy32") && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled){
 				GameObject.FindWithTag ("Enemy32").transform.LookAt (player.transform);
 				GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<iMove> ().Stop ();
 			}
 			
 		}
 
-		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy21" && GameObject.FindWithTag ("Enemy22") && GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy22").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy22").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy22" && GameObject.FindWithTag ("Enemy21") && GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy21").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy21").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy31" && GameObject.FindWithTag ("Enemy32") && GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy32").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy32").gameObject.GetComponent<iMove> ().Stop ();
 			
 		}
-		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
+		if (PlayerPrefs.GetInt ("WavePoints") == 6 && gotHits == 1 && hit.collider.name == "Marine_Troop_rifle" && hit.collider.tag=="Enemy32" && GameObject.FindWithTag ("Enemy31") && GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<BoxCollider> ().enabled) {
 			GameObject.FindWithTag ("Enemy31").transform.LookAt (player.transform);
 			GameObject.FindWithTag ("Enemy31").gameObject.GetComponent<iMove> ().Stop ();
 			
@@ -250,7 +257,7 @@ public class Hit_Body : AS_BulletHiter
         isZombieRun = false;     
 		Vector3 globalPos = player_transform.position - transform.position;
 		RaycastHit hit;
-		if(Physics.Raycast(transform.position+new Vector3(0,0.2f,0), globalPos, out hit)){
+		if(Physics.Raycast(transform.position+new Vector3(0,0.2f,0), globalPos, out hit) && hit.transform == player_transform){
 			
 			Vector3 relativePos = hit.point - transform.position;
 			Vector3 reflectPos = Vector3.Reflect(relativePos, hit.normal);

@@ -22,6 +22,9 @@ public class Hit_Bodyold : AS_BulletHiter
     public Texture2D texHeadShot;
     public override void OnHit (RaycastHit hit, AS_Bullet bullet )
     {
+        //a soldier whose body collider is off is dying, and takes no more hits
+        if(!RootObject.GetComponent<Collider>().enabled)
+            return;
         //check if the body
         if(RootObject.GetComponent<Status>())
         {
@@ -39,10 +42,11 @@ public class Hit_Bodyold : AS_BulletHiter
             texHeadShot = Resources.Load("headshot") as Texture2D;
             print("head hit ");
             isHead=true;
-            GameObject.Find("Marine_Troop_gun").GetComponent<iMove>().Stop();
+            RootObject.GetComponent<iMove>().Stop();
             hit.collider.enabled = false;
+            RootObject.GetComponent<Collider>().enabled = false;
             gotHits = 0;
-            GameObject.Find("Marine_Troop_gun").GetComponent<Animation>().Play("MG_Die_on_belt");
+            RootObject.GetComponent<Animation>().Play("MG_Die_on_belt");
             StartCoroutine(WaitnIncrement());
         }
         if(hit.collider.name == "Marine_Troop_rifle_head")
@@ -50,10 +54,11 @@ public class Hit_Bodyold : AS_BulletHiter
             texHeadShot = Resources.Load("headshot") as Texture2D;
             print("head hit ");
             isHead=true;
-            GameObject.Find("Marine_Troop_rifle").GetComponent<iMove>().Stop();
+            RootObject.GetComponent<iMove>().Stop();
             hit.collider.enabled = false;
+            RootObject.GetComponent<Collider>().enabled = false;
             gotHits = 0;
-            GameObject.Find("Marine_Troop_rifle").GetComponent<Animation>().Play("Daying_on_belt");        
+            RootObject.GetComponent<Animation>().Play("Daying_on_belt");        
             StartCoroutine(WaitnIncrement());
         }
         if(hit.collider.name == "Marine_Troop_gun" || hit.collider.name == "Marine_Troop_rifle")

@@ -329,6 +329,7 @@ public class MainMenu1   : MonoBehaviour{
                         PlayerPrefs.SetInt("CurrentWeapon", 1);
                         PlayerPrefs.Save();
                         showLoadingLevels();
+                        showWeapons = false;
 
                         Application.LoadLevel(mapNum);
 
