@@ -392,13 +392,12 @@ public class MainMenu1   : MonoBehaviour{
                 if (GUI.Button(new Rect(Screen.width * 0.39f, Screen.height * 0.5f, Screen.width * 0.44f, Screen.height * 0.12f), texNo, guiSkin.customStyles[0]))
                 {
 
-                    // Choosing No always unmutes and saves "enabled", whatever the setting was
-                    // before quitting.
+                    // Choosing No takes back the quit dialog's mute: the saved Sound setting
+                    // decides again.
                     isQuit = false;
                     gameObject.GetComponent<AudioSource>().volume = 0.8f;
 
-                    muted = false;
-                    PlayerPrefs.SetString("Sound", "enabled");
+                    SoundCheck();
                     PlayerPrefs.Save();
                 }
 

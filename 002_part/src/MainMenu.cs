@@ -249,6 +249,7 @@ public class MainMenu : MonoBehaviour {
 						PlayerPrefs.Save();	
 
 						StartCoroutine(showLoadingLevels());	
+						showWeapons= false;
 
 						Application.LoadLevel(mapNum);
 						
@@ -300,8 +301,7 @@ public class MainMenu : MonoBehaviour {
 					isQuit = false;
 					
 					(GetComponent<AudioSource>() as AudioSource).volume = 0.8f;
-					muted = false;
-					PlayerPrefs.SetString("Sound", "enabled");
+					SoundCheck();
 					PlayerPrefs.Save();
 				} 
 									
