@@ -35,13 +35,13 @@ using UnityEngine;
                 if (this.axes == RotationAxes.MouseXAndY)
                 {
                     // Yaw is the current angle plus the mouse delta scaled by sensitivity.
-                    float num1 =
+                    float rotationX =
                         this.transform.localEulerAngles.y + Input.GetAxis("Mouse X")*this.sensitivityX;
                     this.rotationY += Input.GetAxis("Mouse Y")*this.sensitivityY;
                     // With the defaults, pitch stays within plus or minus 60 degrees.
                     this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
                     // Negated so that moving the mouse up tilts the view up.
-                    this.transform.localEulerAngles = new Vector3(-this.rotationY, num1, 0);
+                    this.transform.localEulerAngles = new Vector3(-this.rotationY, rotationX, 0);
                 }
                 else if (this.axes == RotationAxes.MouseX)
                 {
@@ -59,7 +59,7 @@ using UnityEngine;
             private void Start()
             {
                 // Stops physics from turning the body, so only mouse input rotates it.
-                if ((bool) this.GetComponent<Rigidbody>())
+                if (this.GetComponent<Rigidbody>())
                 {
                     this.GetComponent<Rigidbody>().freezeRotation = true;
                 }
