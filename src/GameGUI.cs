@@ -52,9 +52,9 @@ public class GameGUI : MonoBehaviour
     float restSeconds;
     float roundedRestSeconds;
     float roundedRestSecond;
-    float temp = 0;
-    float PauseStrt;
-    float PauseEnd;
+    float waveStartTime = 0;
+    float pauseStart;
+    float pausedTime;
     public static int hitted;
     int total;
     public Texture2D progressBarEmpty;
@@ -138,14 +138,14 @@ public class GameGUI : MonoBehaviour
             print(isPause);
             if (isPause)
             {
-                PauseStrt = Time.time;
+                pauseStart = Time.time;
             }
             if (!isPause)
             {
                 isPause = false;
-                PauseEnd = Time.time - PauseStrt + PauseEnd;
+                pausedTime = Time.time - pauseStart + pausedTime;
                 ActionCam.SetActive(true);
-                Time.timeScale = 1; ;
+                Time.timeScale = 1;
             }
 
             
@@ -153,15 +153,15 @@ public class GameGUI : MonoBehaviour
         }
 
 
-        // In wave 1 the clock runs from scene start. After a wave change it runs from temp, the
-        // time that wave began.
+        // In wave 1 the clock runs from scene start. After a wave change it runs from waveStartTime,
+        // the time that wave began.
         if (PlayerPrefs.GetInt("CurrentScore") < 10 && PlayerPrefs.GetInt("WavePoints") == 1)
             guiTime = Time.time - startTime;
         else if (PlayerPrefs.GetInt("CurrentScore") > 5 && PlayerPrefs.GetInt("WavePoints") > 1)
-            guiTime = Time.time - temp;
-        // PauseEnd adds back the paused time. For example, 50 s countdown, 20 s elapsed and 5 s
+            guiTime = Time.time - waveStartTime;
+        // pausedTime adds back the paused time. For example, 50 s countdown, 20 s elapsed and 5 s
         // paused leaves 35 s.
-        restSeconds = countDownSeconds - guiTime + PauseEnd;
+        restSeconds = countDownSeconds - guiTime + pausedTime;
         // Rounding up shows 0.2 s left as 1 and shows 0 only once time has truly run out.
         roundedRestSeconds = Mathf.CeilToInt(restSeconds);
         if (roundedRestSeconds > 0 && !isPause)
@@ -184,11 +184,11 @@ public class GameGUI : MonoBehaviour
         // Score thresholds are 5, 20, 40, 65 and 95.
         if (PlayerPrefs.GetInt("CurrentScore") > 5 && PlayerPrefs.GetInt("WavePoints") == 1)
         {
-            // The progress bar resets, temp restarts the clock for the new wave, and earlier pause
-            // time is dropped because the clock no longer counts from before it.
+            // The progress bar resets, waveStartTime restarts the clock for the new wave, and earlier
+            // pause time is dropped because the clock no longer counts from before it.
             progress = 0;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            pausedTime = 0;
             countDownSeconds = 60;
             wavePoint2.SetActive(true);
             wavePoint1.SetActive(false);
@@ -199,8 +199,8 @@ public class GameGUI : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentScore") > 20 && PlayerPrefs.GetInt("WavePoints") == 2)
         {
             progress = 0;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            pausedTime = 0;
             countDownSeconds = 70;
             wavePoint3.SetActive(true);
             wavePoint2.SetActive(false);
@@ -212,8 +212,8 @@ public class GameGUI : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentScore") > 40 && PlayerPrefs.GetInt("WavePoints") == 3)
         {
             progress = 0;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            pausedTime = 0;
             countDownSeconds = 70;
 
             wavePoint1.SetActive(true);
@@ -238,8 +238,8 @@ public class GameGUI : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentScore") > 65 && PlayerPrefs.GetInt("WavePoints") == 4)
         {
             progress = 0;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            pausedTime = 0;
             countDownSeconds = 80;
             wavePoint1.SetActive(true);
 
@@ -264,8 +264,8 @@ public class GameGUI : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentScore") > 95 && PlayerPrefs.GetInt("WavePoints") == 5)
         {
             progress = 0;
-            temp = Time.time;
-            PauseEnd = 0;
+            waveStartTime = Time.time;
+            pausedTime = 0;
             countDownSeconds = 160;
             wavePoint1.SetActive(true);
             wavePoint2.SetActive(true);
@@ -310,12 +310,12 @@ public class GameGUI : MonoBehaviour
         Advertisement.Show();
     }
     /// <summary>
-    /// Records the pause start so that resuming can add the paused span to PauseEnd.
+    /// Records the pause start so that resuming can add the paused span to pausedTime.
     /// </summary>
     public void Pause()
     {
         isPause = true;
-        PauseStrt = Time.time;
+        pauseStart = Time.time;
         adsCall.GetComponent<GoogleMobileAdsDemoScript>().showInterstitial();
     }
     void OnGUI()
@@ -362,7 +362,7 @@ public class GameGUI : MonoBehaviour
                 ActionCam.SetActive(true);
                 Time.timeScale = 1;
                 // Adds this pause's length to the running total that the timer adds back.
-                PauseEnd = Time.time - PauseStrt + PauseEnd;
+                pausedTime = Time.time - pauseStart + pausedTime;
             }
 
             if (GUI.Button(new Rect(Screen.width * 0.59f, Screen.height * 0.575f, Screen.height * 0.12f * 2.6f, Screen.height * 0.12f), "", restartB))
