@@ -204,9 +204,9 @@ public class Hit_Body : AS_BulletHiter
     public GameObject flame;
     public Transform bulletPosition;
     private float nextFire;
-    private float stopMiniTankFireing = 0;
+    private float fireResumeTime = 0;
     private int countBullets = 0;
-    private float Distanc = 0;
+    private float distance = 0;
     private float tempspeed=0.0f; 
     private float time =0;
 	void Start () {
@@ -220,7 +220,7 @@ public class Hit_Body : AS_BulletHiter
     bool isZombieRun = false;
 	public static bool isZombieHitPlayer=false;
 	void Update () {
-        Distanc = Vector3.Distance(player_transform.position, transform.position);
+        distance = Vector3.Distance(player_transform.position, transform.position);
 
         if ((!responsefire && gotHits == 0 && GameGUI.isPause) || GameGUI.isGameOver)
         {
@@ -248,7 +248,7 @@ public class Hit_Body : AS_BulletHiter
         model.rotation = Quaternion.Slerp(model.rotation,
                                            Quaternion.LookRotation(player_transform.position - model.position), Time.deltaTime * 9.0f);
         model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
-        if (Time.time > stopMiniTankFireing)
+        if (Time.time > fireResumeTime)
         {
             Invoke("BulletFire", 0.0f);   
         }
@@ -293,7 +293,7 @@ public class Hit_Body : AS_BulletHiter
             countBullets = countBullets + 1;
             if (countBullets > 14) { 
                 countBullets = 0; 
-                stopMiniTankFireing = 3 + Time.time;
+                fireResumeTime = 3 + Time.time;
                 isMachineFire = false;
             }
         }
